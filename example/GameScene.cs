@@ -136,7 +136,7 @@ public static class GameScene
         Make("Grid", Make("ScrollView", shop)).AddComponent<UIGrid>();
         Make("CloseBtn", shop).AddComponent<UIButton>();
         shop.AddComponent<ShopUI>();
-        Panel<PlayerBackpack>();
+        Panel<PlayerBackpack>("Coin", "Content");
         Panel<PlayerEquipment>();
         Panel<PlayerTask>();
         Panel<TaskUI>("Content");

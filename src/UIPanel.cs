@@ -23,7 +23,7 @@ public class UIPanel<T> : MonoBehaviour where T : UIPanel<T>
         GameManager.Instance.AddUIForm(name, gameObject);
     }
 
-    private void Start()
+    protected virtual void Start()
     {
         gameObject.SetActive(false);
     }

@@ -170,10 +170,13 @@ public class ShopTests : SceneTest
 
         int cheap = Row(i => i.Price <= 10000);
         Inventory bought = InventoryManager.Instance.inventoryDict.Values.ElementAt(cheap);
+        Assert.Equal("10000", Text("PlayerBackpack/Coin"));
         Click(cheap);
         Assert.Equal(10000 - bought.Price, PlayerInfo.Instance.Coin);
         Assert.Same(bought, InventoryItemList.Instance.inventoryItemList.Single().Inventory);
         Assert.False(InventoryItemList.Instance.inventoryItemList[0].IsDressed);
+        Assert.Equal((10000 - bought.Price).ToString(), Text("PlayerBackpack/Coin"));
+        Assert.Equal(bought.Name, Text("PlayerBackpack/Content"));
 
         GameScene.Find("ShopUI/CloseBtn").SendMessage("OnClick");
         Assert.False(Shown("ShopUI"));
