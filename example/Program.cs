@@ -15,6 +15,8 @@ public static class Program
     static Dictionary<UILabel, string> texts = new Dictionary<UILabel, string>();
     static Dictionary<UISlider, float> values = new Dictionary<UISlider, float>();
     static Dictionary<HUDText, int> huds = new Dictionary<HUDText, int>();
+    static Dictionary<UISprite, float> alphas = new Dictionary<UISprite, float>();
+    static Dictionary<MeshRenderer, string> materials = new Dictionary<MeshRenderer, string>();
     static Vector3 heroPosition;
     static bool cursor;
 
@@ -26,8 +28,9 @@ public static class Program
         SceneManager.LoadScene(scene);
         GameScene.Build();
         Host.RunFrame();
-        Snapshot(false);
+        heroPosition = GameObject.FindGameObjectWithTag("Player").transform.position;
         Console.WriteLine("Scene " + scene + " ready, hero at " + heroPosition);
+        Snapshot();
 
         string line;
         while ((line = Console.ReadLine()) != null)
@@ -41,7 +44,7 @@ public static class Program
                 Host.RunFrame();
             }
             Console.WriteLine("> " + line);
-            Snapshot(true);
+            Snapshot();
         }
     }
 
@@ -70,8 +73,13 @@ public static class Program
             Input.SetAxis(axis, Number(word.Substring(equals + 1)));
         }
         else if (word == "Mouse0") Input.SetMouseButtonDown(0);
-        else if (word.StartsWith("+")) Input.SetKey(Enum.Parse<KeyCode>(word.Substring(1)));
-        else Input.SetKeyUp(Enum.Parse<KeyCode>(word));
+        else
+        {
+            KeyCode key;
+            if (!Enum.TryParse(word.TrimStart('+'), out key)) Console.WriteLine("no key " + word);
+            else if (word.StartsWith("+")) Input.SetKey(key);
+            else Input.SetKeyUp(key);
+        }
     }
 
     static float Number(string s)
@@ -93,8 +101,15 @@ public static class Program
             && (parent == null || Visible(parent.gameObject));
     }
 
-    static void Snapshot(bool print)
+    static string MaterialName(MeshRenderer renderer)
     {
+        return renderer.material == null ? "none" : renderer.material.name;
+    }
+
+    // 第一次只打印屏幕上的文字、数值和材质，不列出每个物体
+    static void Snapshot()
+    {
+        bool first = shown.Count == 0;
         List<string> lines = new List<string>();
         Dictionary<GameObject, bool> now = new Dictionary<GameObject, bool>();
         foreach (GameObject go in Host.Objects)
@@ -107,7 +122,7 @@ public static class Program
             bool known = shown.TryGetValue(item.Key, out before);
             Transform parent = item.Key.transform.parent;
             bool parentChanged = parent != null && (!shown.ContainsKey(parent.gameObject) || shown[parent.gameObject] != now[parent.gameObject]);
-            if (parentChanged || (known && before == item.Value) || (!known && !item.Value)) continue;
+            if (first || parentChanged || (known && before == item.Value) || (!known && !item.Value)) continue;
             lines.Add((!known ? "new " : item.Value ? "shown " : "hidden ") + PathOf(item.Key));
         }
         foreach (GameObject go in shown.Keys)
@@ -131,6 +146,14 @@ public static class Program
             if (hud != null) huds.TryGetValue(hud, out count);
             for (int i = count; hud != null && i < hud.texts.Count; i++)
                 lines.Add("  hud " + PathOf(go) + ": " + hud.texts[i]);
+            UISprite sprite = go.GetComponent<UISprite>();
+            float alpha;
+            if (sprite != null && alphas.TryGetValue(sprite, out alpha) && sprite.alpha > alpha)
+                lines.Add("flash " + PathOf(go));
+            MeshRenderer renderer = go.GetComponent<MeshRenderer>();
+            string material;
+            if (renderer != null && (!materials.TryGetValue(renderer, out material) || material != MaterialName(renderer)))
+                lines.Add(PathOf(go) + " material " + MaterialName(renderer));
         }
         Vector3 hero = GameObject.FindGameObjectWithTag("Player").transform.position;
         if (hero != heroPosition) lines.Add("Player at " + hero);
@@ -140,6 +163,8 @@ public static class Program
         texts.Clear();
         values.Clear();
         huds.Clear();
+        alphas.Clear();
+        materials.Clear();
         foreach (GameObject go in now.Keys)
         {
             UILabel label = go.GetComponent<UILabel>();
@@ -148,9 +173,13 @@ public static class Program
             if (slider != null) values[slider] = slider.value;
             HUDText hud = go.GetComponent<HUDText>();
             if (hud != null) huds[hud] = hud.texts.Count;
+            UISprite sprite = go.GetComponent<UISprite>();
+            if (sprite != null) alphas[sprite] = sprite.alpha;
+            MeshRenderer renderer = go.GetComponent<MeshRenderer>();
+            if (renderer != null) materials[renderer] = MaterialName(renderer);
         }
         heroPosition = hero;
         cursor = Cursor.visible;
-        if (print) lines.ForEach(Console.WriteLine);
+        lines.ForEach(Console.WriteLine);
     }
 }
