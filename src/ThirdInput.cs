@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Reads player input. Move runs in LateUpdate, camera rotation in FixedUpdate, and hotkeys in
-/// Update.
+/// Reads player input. Move and camera rotation run in LateUpdate, and hotkeys in Update. Space
+/// reaches OnCollisionStay through FixedUpdate, once per press.
 /// </summary>
 public class ThirdInput : MonoBehaviour
 {
@@ -21,6 +21,10 @@ public class ThirdInput : MonoBehaviour
 
     private float x, z;
     private float mouseX, mouseY;
+
+    // 空格松开只交给一个物理步：本帧的第一步，本帧没有物理步时交给下一步
+    private bool spaceUp, spaceLeft;
+    private int spaceFrame = -1;
 
     // 进行初始化操作
     private void Start()
@@ -69,6 +73,9 @@ public class ThirdInput : MonoBehaviour
             return;
         }
 
+        //相机转动操作
+        Rotate();
+
         //角色移动方法
         Move();
 
@@ -103,22 +110,13 @@ public class ThirdInput : MonoBehaviour
     }
     
     /// <summary>
-    /// 讲相机的旋转方法 移动到FixedUpdate进行处理
+    /// 每个物理步开始时决定本步是否处理空格松开
     /// </summary>
     public void FixedUpdate()
     {
-        //暂停了 直接返回
-        if (GameManager.Instance.IsPause)
-            return;
-
-        //鼠标解锁了不控制摄像机
-        if (Cursor.visible)
-        {
-            return;
-        }
-        //相机转动操作
-        Rotate();
-
+        spaceUp = spaceLeft || (Input.GetKeyUp(KeyCode.Space) && spaceFrame != Time.frameCount);
+        spaceLeft = false;
+        spaceFrame = Time.frameCount;
     }
 
     /// <summary>
@@ -130,6 +128,9 @@ public class ThirdInput : MonoBehaviour
         // The animator keeps updating even while paused, because this call comes before the pause
         // check.
         tdAnimator.UpdateAnim();
+
+        // 本帧没有物理步，空格留给下一步
+        spaceLeft |= Input.GetKeyUp(KeyCode.Space) && spaceFrame != Time.frameCount;
 
         if(GameManager.Instance.IsPause)
         return;
@@ -229,7 +230,7 @@ public class ThirdInput : MonoBehaviour
 
 
         //接受任务  提交任务
-        if (((Input.GetKeyUp(KeyCode.Space))) && col.gameObject.tag == "NPC")
+        if (spaceUp && col.gameObject.tag == "NPC")
         {
             // An NPC name must start with four digits, its id. For example, "1001..." gives 1001.
             // Names shorter than four characters or non-numeric make Substring or int.Parse throw.
@@ -247,13 +248,13 @@ public class ThirdInput : MonoBehaviour
             return;
         }
 
-        if((Input.GetKeyUp(KeyCode.Space))&& col.gameObject.tag == "Skill")
+        if(spaceUp && col.gameObject.tag == "Skill")
         {
             SkillUI.Instance.SetTrue();
             return;
         }
 
-        if((Input.GetKeyUp(KeyCode.Space))&& col.gameObject.tag == "Shop")
+        if(spaceUp && col.gameObject.tag == "Shop")
         {
             ShopUI.Instance.SetTrue();
         }
