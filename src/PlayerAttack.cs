@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using DG.Tweening;
 
@@ -176,15 +177,16 @@ public class PlayerAttack : MonoBehaviour
     }
 
     /// <summary>
-    /// args is "power,interval", for example "0.5,0.2". A missing second value throws.
+    /// args is "power,interval", for example "0.5,0.2", with a dot whatever the culture. A missing
+    /// second value throws.
     /// </summary>
     void PlayAE1(string args)
     {
         ae[1].Play();
         soundManager.PlayAudio("attack1");
         string[] strs = args.Split(',');
-        float power = float.Parse(strs[0]);
-        float interval = float.Parse(strs[1]);
+        float power = float.Parse(strs[0], CultureInfo.InvariantCulture);
+        float interval = float.Parse(strs[1], CultureInfo.InvariantCulture);
         // DOBlendableMoveBy lunges forward by power over 0.3s and combines with any other
         // blendable move on this transform.
         transform.DOBlendableMoveBy(transform.forward * power, 0.3f);
@@ -203,8 +205,8 @@ public class PlayerAttack : MonoBehaviour
         ae[2].Play();
         soundManager.PlayAudio("attack2");
         string[] strs = args.Split(',');
-        float power = float.Parse(strs[0]);
-        float interval = float.Parse(strs[1]);
+        float power = float.Parse(strs[0], CultureInfo.InvariantCulture);
+        float interval = float.Parse(strs[1], CultureInfo.InvariantCulture);
         foreach (GameObject item in GetEnemyInAttackRange(AttackType.VerticalUp))
         {
             item.SendMessage("TakeDamage", new float[] { defaultAttack2 + player.Attack * attackFactor, power, interval });
@@ -216,8 +218,8 @@ public class PlayerAttack : MonoBehaviour
         ae[3].Play();
         soundManager.PlayAudio("attack3");
         string[] strs = args.Split(',');
-        float power = float.Parse(strs[0]);
-        float interval = float.Parse(strs[1]);
+        float power = float.Parse(strs[0], CultureInfo.InvariantCulture);
+        float interval = float.Parse(strs[1], CultureInfo.InvariantCulture);
         transform.DOBlendableMoveBy(transform.forward * power, 0.3f);
         foreach (GameObject item in GetEnemyInAttackRange(AttackType.VerticalDown))
         {
@@ -229,8 +231,8 @@ public class PlayerAttack : MonoBehaviour
     {
         soundManager.PlayAudio("skill1");
         string[] strs = args.Split(',');
-        float power = float.Parse(strs[0]);
-        float interval = float.Parse(strs[1]);
+        float power = float.Parse(strs[0], CultureInfo.InvariantCulture);
+        float interval = float.Parse(strs[1], CultureInfo.InvariantCulture);
         transform.DOBlendableMoveBy(transform.forward * power, 0.1f);
         List<GameObject> enemys = GetEnemyInAttackRange(AttackType.Skill1);
         // Skill1 must be assigned before this event fires. With Damage 30, Level 3 and Attack 50:
@@ -252,8 +254,8 @@ public class PlayerAttack : MonoBehaviour
         skill2Effect.SetActive(true);
         soundManager.PlayAudio("ice_attack");
         string[] strs = args.Split(',');
-        float power = float.Parse(strs[0]);
-        float interval = float.Parse(strs[1]);
+        float power = float.Parse(strs[0], CultureInfo.InvariantCulture);
+        float interval = float.Parse(strs[1], CultureInfo.InvariantCulture);
         transform.DOBlendableMoveBy(transform.forward * power, 0.1f);
         List<GameObject> enemys = GetEnemyInAttackRange(AttackType.Skill2Up);
         // Skill2 divides by 2. With Damage 20, Level 1 and Attack 50: 10 + 5 = 15.
@@ -271,8 +273,8 @@ public class PlayerAttack : MonoBehaviour
         skill2fire.SetActive(true);
         soundManager.PlayAudio("attack3");
         string[] strs = args.Split(',');
-        float power = float.Parse(strs[0]);
-        float interval = float.Parse(strs[1]);
+        float power = float.Parse(strs[0], CultureInfo.InvariantCulture);
+        float interval = float.Parse(strs[1], CultureInfo.InvariantCulture);
         transform.DOBlendableMoveBy(transform.forward * power, 0.1f);
 
         float damage = ((skill2.Damage + (skill2.Level - 1)) / 2f) + player.Attack * skill2Factor;
@@ -289,8 +291,8 @@ public class PlayerAttack : MonoBehaviour
         skill3_1.SetActive(true);
         soundManager.PlayAudio("skill3_1");
         string[] strs = args.Split(',');
-        float power = float.Parse(strs[0]);
-        float interval = float.Parse(strs[1]);
+        float power = float.Parse(strs[0], CultureInfo.InvariantCulture);
+        float interval = float.Parse(strs[1], CultureInfo.InvariantCulture);
         transform.DOBlendableMoveBy(transform.forward * power, 0.1f);
         // Skill3 is split over four events, each dividing by 4. With Damage 40 and Level 5, each
         // hit gets 44 / 4 = 11 plus the attack term.
@@ -307,8 +309,8 @@ public class PlayerAttack : MonoBehaviour
         skill3_2.SetActive(true);
         soundManager.PlayAudio("skill3_2");
         string[] strs = args.Split(',');
-        float power = float.Parse(strs[0]);
-        float interval = float.Parse(strs[1]);
+        float power = float.Parse(strs[0], CultureInfo.InvariantCulture);
+        float interval = float.Parse(strs[1], CultureInfo.InvariantCulture);
         transform.DOBlendableMoveBy(transform.forward * power, 0.1f);
 
         List<GameObject> enemys = GetEnemyInAttackRange(AttackType.Skill3_2);
@@ -325,8 +327,8 @@ public class PlayerAttack : MonoBehaviour
         skill3_3.SetActive(true);
         soundManager.PlayAudio("skill3_3");
         string[] strs = args.Split(',');
-        float power = float.Parse(strs[0]);
-        float interval = float.Parse(strs[1]);
+        float power = float.Parse(strs[0], CultureInfo.InvariantCulture);
+        float interval = float.Parse(strs[1], CultureInfo.InvariantCulture);
         transform.DOBlendableMoveBy(transform.forward * power, 0.1f);
 
         List<GameObject> enemys = GetEnemyInAttackRange(AttackType.Skill3_3);
@@ -344,8 +346,8 @@ public class PlayerAttack : MonoBehaviour
         skill3_4.SetActive(true);
         soundManager.PlayAudio("skill3_4");
         string[] strs = args.Split(',');
-        float power = float.Parse(strs[0]);
-        float interval = float.Parse(strs[1]);
+        float power = float.Parse(strs[0], CultureInfo.InvariantCulture);
+        float interval = float.Parse(strs[1], CultureInfo.InvariantCulture);
         transform.DOBlendableMoveBy(transform.forward * power, 0.1f);
 
         List<GameObject> enemys = GetEnemyInAttackRange(AttackType.Skill3_4);

@@ -41,8 +41,6 @@ public class PlayerHead : MonoBehaviour
     {
         info = PlayerInfo.Instance;
 
-        // The first subscriber matters, because PlayerInfo setters invoke InfoChange without a
-        // null check.
         info.InfoChange += PlayerInfoChange;
 
         PlayerInfoChange(InfoState.All);

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Player stats and equipment. Every property setter raises InfoChange, while Init writes backing
-/// fields directly and raises nothing.
+/// fields directly and raises only the dressed items' bonus changes.
 /// </summary>
 [System.Serializable]
 public class PlayerInfo
@@ -11,8 +11,8 @@ public class PlayerInfo
     // 委托类型
     public delegate void PlayerInfoChange(InfoState state);
 
-    // 委托类型变量
-    public event PlayerInfoChange InfoChange;
+    // 委托类型变量（空委托起步，没有订阅者时也能调用）
+    public event PlayerInfoChange InfoChange = delegate { };
 
     //快捷访问
     private static PlayerInfo _Instance;
@@ -36,8 +36,7 @@ public class PlayerInfo
     // 注释： 如果为玩家读取文件，则通过文件中保存的数据传递来实现数据初始化
     public void Init()
     {
-        // Clears the slot fields only. The s_ fields are overwritten later by CheckEquipType for
-        // each dressed item.
+        // Clears the slot and s_ fields. CheckEquipType then fills them for each dressed item.
         ResetEquitment();
 
         _level = 9;
@@ -59,14 +58,19 @@ public class PlayerInfo
 
         _power = _fullHp + 10 * _attack + 8 * _defense + _fullMp + 100 * _level;
 
-        // Dressed items go straight into the slot fields, so their bonuses are not added to the
-        // stats here.
+        // The hard-coded stats hold no equipment, so the dressed items' bonuses are added here.
         InitEquipID();
+        foreach (InventoryItem it in new InventoryItem[] { helmet, weapon, armor, shoe, wing, bracelet, ring, necklace })
+        {
+            PutOnEquip(it);
+        }
     }
 
     //初始化
     public void Init(PlayerInfo player)
     {
+        ResetEquitment();
+
         _level = player.Level;
 
         _attack = player.Attack;
@@ -545,6 +549,14 @@ public class PlayerInfo
         ring = null;
         necklace = null;
 
+        s_helmet = null;
+        s_weapon = null;
+        s_armor = null;
+        s_shoe = null;
+        s_wing = null;
+        s_bracelet = null;
+        s_ring = null;
+        s_necklace = null;
 
     }
     private void InitEquipID()

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -42,6 +43,23 @@ public class StartTests : SceneTest
         PlayerInfo.Instance.Helmet = null;
         Assert.Equal(260, PlayerInfo.Instance.FullHp);
         Assert.Equal(2, PlayerInfo.Instance.Defense);
+
+        // 没有玩家存档时，穿着的装备加在写死的属性上（此时头像还没订阅）
+        File.Delete(Path.Combine(folder, "Player.Json"));
+        Load();
+        Assert.Equal("260/310", Text("PlayerHead/HP_ProgressBar/HP_Label"));
+        PlayerInfo.Instance.Helmet = null;
+        Assert.Equal(260, PlayerInfo.Instance.FullHp);
+
+        // 存档里空着的槽位不留读档前穿的装备
+        helmet = InventoryItemList.Instance.inventoryItemList[0];
+        helmet.IsDressed = false;
+        GameManager.Instance.SaveData();
+        PlayerInfo.Instance.Helmet = helmet;
+        Load();
+        Assert.Null(PlayerInfo.Instance.Helmet);
+        PlayerInfo.Instance.Helmet = null;
+        Assert.Equal(260, PlayerInfo.Instance.FullHp);
     }
 }
 
@@ -305,7 +323,12 @@ public class CombatTests : SceneTest
     public void AClickHitsTheEnemyInFrontWhichDiesAtZero()
     {
         Load();
+        // 动画事件的参数 "0.5,0.2" 与系统的小数点写法无关
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         Frame("Mouse0");
+        CultureInfo.CurrentCulture = culture;
+        Assert.Equal(0.5f, Player.transform.position.z, 4);
         Assert.Equal(0.975f, Bar("Enemy1").value, 4);
         Assert.Equal(1f, Bar("Enemy2").value);
         Assert.Equal(1, SoundManager.Instance.GetComponent<AudioSource>().played.Count(c => c.name == "attack1"));
