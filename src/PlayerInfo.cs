@@ -37,7 +37,7 @@ public class PlayerInfo
     public void Init()
     {
         // Clears the slot and s_ fields. CheckEquipType then fills them for each dressed item.
-        ResetEquitment();
+        ResetEquipment();
 
         _level = 9;
         _attack = 5;
@@ -69,7 +69,7 @@ public class PlayerInfo
     //初始化
     public void Init(PlayerInfo player)
     {
-        ResetEquitment();
+        ResetEquipment();
 
         _level = player.Level;
 
@@ -538,7 +538,7 @@ public class PlayerInfo
 
 
     //对装备进行初始化
-    private void ResetEquitment()
+    private void ResetEquipment()
     {
         helmet = null;
         weapon = null;

@@ -26,16 +26,16 @@ public class ShopItemUI : MonoBehaviour
             return inventoryPopupsTrans;
         }
     }
-    private Transform equipPopusTrans;
-    private Transform EquipPopusTrans
+    private Transform equipPopupsTrans;
+    private Transform EquipPopupsTrans
     {
         get
         {
-            if (equipPopusTrans == null)
+            if (equipPopupsTrans == null)
             {
-                equipPopusTrans = EquipPopups.Instance.transform;
+                equipPopupsTrans = EquipPopups.Instance.transform;
             }
-            return equipPopusTrans;
+            return equipPopupsTrans;
         }
     }
 
@@ -93,7 +93,7 @@ public class ShopItemUI : MonoBehaviour
         // everything else uses InventoryPopups.
         if(inventory.InventoryType == InventoryType.Equiment)
         {
-            EquipPopusTrans.localPosition = GameDefine.hidePoint;
+            EquipPopupsTrans.localPosition = GameDefine.hidePoint;
             return;
         }
         //隐藏提示框
@@ -112,7 +112,7 @@ public class ShopItemUI : MonoBehaviour
         if (inventory.InventoryType == InventoryType.Equiment)
         {
             EquipPopups.Instance.SetValue(inventory);
-            EquipPopusTrans.localPosition = mousePosition - new Vector3(GameDefine.x, GameDefine.y, 0);
+            EquipPopupsTrans.localPosition = mousePosition - new Vector3(GameDefine.x, GameDefine.y, 0);
         }
         else
         {
