@@ -138,17 +138,16 @@ public class ThirdCamera : MonoBehaviour
     /// <summary>
     /// 旋转相机
     /// </summary>
-    /// <param name="mouseX"></param>
     /// <param name="mouseY"></param>
-    public void UpdateRotate(float mouseX, float mouseY)
+    /// <param name="mouseX"></param>
+    public void UpdateRotate(float mouseY, float mouseX)
     {
         // 计算旋转
         euler = m_transform.eulerAngles;
-        // mouseX holds the vertical mouse axis (see ThirdInput.Rotate), so it drives pitch (x),
-        // and mouseY drives yaw (y).
-        euler.x -= mouseX;
+        // The vertical mouse axis drives pitch (x), and the horizontal one drives yaw (y).
+        euler.x -= mouseY;
         euler.x = ClampAngle(euler.x, eulerXmin, eulerXmax);
-        euler.y += mouseY;
+        euler.y += mouseX;
 
         m_transform.eulerAngles = euler;
 

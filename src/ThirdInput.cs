@@ -14,9 +14,9 @@ public class ThirdInput : MonoBehaviour
 
     protected ThirdAnimator tdAnimator;
 
-    // 横向移动速度
-    private float verticalSpeed = 1.0f;
     // 纵向移动速度
+    private float verticalSpeed = 1.0f;
+    // 横向移动速度
     private float horizontalSpeed = 1.0f;
 
     private float x, z;
@@ -203,15 +203,15 @@ public class ThirdInput : MonoBehaviour
     //控制摄像机旋转的方法
     public void Rotate()
     {
-        // 计算横向旋转  
-        // 以 当前脚本transform 的 y 轴  旋转  鼠标 沿x轴滑动的值
-        mouseX = verticalSpeed * Input.GetAxis("Mouse Y");
-
         // 计算纵向旋转  
         // 以 当前脚本transform 的 x 轴  旋转  鼠标 沿Y轴滑动的值
-        mouseY = horizontalSpeed * Input.GetAxis("Mouse X");
+        mouseY = verticalSpeed * Input.GetAxis("Mouse Y");
 
-        tdCamera.UpdateRotate(mouseX, mouseY);
+        // 计算横向旋转  
+        // 以 当前脚本transform 的 y 轴  旋转  鼠标 沿x轴滑动的值
+        mouseX = horizontalSpeed * Input.GetAxis("Mouse X");
+
+        tdCamera.UpdateRotate(mouseY, mouseX);
     }
 
 
