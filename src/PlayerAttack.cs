@@ -21,7 +21,7 @@ public class PlayerAttack : MonoBehaviour
             {
                 _Instance = FindObjectOfType<PlayerAttack>();
             }
-            return PlayerAttack._Instance;
+            return _Instance;
         }
     }
 

@@ -126,7 +126,7 @@ public class ThirdAnimator : MonoBehaviour
         }
         //血条变化
         int remainHp = tdController.SetDamage(attack);
-        GameObject go = Instantiate(EnemyManager.Instance.hurtEffect, hurtPoint.position, Quaternion.identity);
+        Instantiate(EnemyManager.Instance.hurtEffect, hurtPoint.position, Quaternion.identity);
         BloodScreen.Instance.Show();
         // Zero or less counts as death.
         if (remainHp <= 0)

@@ -82,7 +82,7 @@ public class ThirdController : MonoBehaviour
     public void MovePlayer(float x, float z, Transform pivot)
     {
         Vector3 v = rigidbody.velocity;
-        Vector3 targetDir = pivot.forward * z + pivot.transform.right * x;
+        Vector3 targetDir = pivot.forward * z + pivot.right * x;
 
         // Normalizing keeps diagonal input from being faster. The speed is the same in every
         // direction.
